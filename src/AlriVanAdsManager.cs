@@ -64,6 +64,7 @@ public class AlriVanAdsManager : MonoBehaviour {
 
 	public void stopScheduling(){
 		showAdDelay = -1;
+		CancelInvoke ();
 	}
 
 	public void startScheduling(){
@@ -72,8 +73,8 @@ public class AlriVanAdsManager : MonoBehaviour {
 	}
 
 	public void showAdAfter(){
-		// A value of -1 means scheduling is off. stopScheduling only takes effect at this check;
-		// calls already queued with Invoke still run once.
+		// A value of -1 means scheduling is off. stopScheduling also drops the calls already
+		// queued with Invoke.
 		if (showAdDelay != -1) {
 			Invoke ("showInterstitial",2);
 			// With a delay of 30, each cycle lasts 32 s: the interstitial shows 2 s in, and the
