@@ -68,6 +68,8 @@ public class AlriVanAdsManager : MonoBehaviour {
 	}
 
 	public void startScheduling(){
+		// Drops a chain still queued, so only one runs.
+		CancelInvoke ();
 		showAdDelay = 30;
 		showAdAfter ();
 	}

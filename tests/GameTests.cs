@@ -61,6 +61,7 @@ public class GameTests
         Assert.Contains("  SlimeMaking", parts[1]);
         Assert.DoesNotContain("  MainMenu", parts[1]);
         Assert.Equal(new[] { 0, 1, 1 }, new[] { Count(parts[1], Interstitial), Count(parts[2], Interstitial), Count(parts[3], Interstitial) });
+        Assert.Equal(2, Count(Play("click Play; click Play; wait 64")[0], Interstitial));
     }
 
     [Fact]
