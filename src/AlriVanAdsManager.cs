@@ -24,8 +24,7 @@ public class AlriVanAdsManager : MonoBehaviour {
 	public static AlriVanAdsManager instance(){
 		// Needs an object tagged GameManager that carries this component. The lookup repeats on
 		// every call.
-		AlriVanAdsManager adsManager = GameObject.FindGameObjectWithTag ("GameManager").GetComponent<AlriVanAdsManager> ();
-		return adsManager;
+		return GameObject.FindGameObjectWithTag ("GameManager").GetComponent<AlriVanAdsManager> ();
 	}
 
 	public void showBanner(bool bottom = true){
