@@ -57,14 +57,14 @@ public class SlimePlaying : BasePanel
         {
             // Each scroll item's name must parse as an integer index into slimeTextures. Otherwise
             // int.Parse throws a FormatException.
-            int num = int.Parse(obj.name);
+            int selectedShape = int.Parse(obj.name);
             
             slimeIndex++;
             obj.gameObject.GetComponent<UITexture>().color = Color.gray;
             obj.gameObject.GetComponent<UIEventTrigger>().onClick = null;
 
             Singleton<SoundManager>.Instance.PlayButtonClickSound();
-            slime[slimeIndex].mainTexture = slimeTextures[num];
+            slime[slimeIndex].mainTexture = slimeTextures[selectedShape];
             slime[slimeIndex].gameObject.SetActive(true);
             nextButton.SetActive(true);            
         }
