@@ -4,7 +4,7 @@ public class EmitShineParticles : Singleton<EmitShineParticles> {
 
     private static EmitShineParticles instance;    
 
-    public static EmitShineParticles Instance
+    public static new EmitShineParticles Instance
     {
         get
         {
