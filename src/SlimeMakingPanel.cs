@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// First screen. It picks the random slime colour and steps through gameFlowItems one at a time.
+/// Slime-making screen. It picks the random slime colour and steps through gameFlowItems one at a time.
 /// </summary>
 public class SlimeMakingPanel : BasePanel
 {
