@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// The jobs, played through the example's scene with its commands, as a player plays them.
+/// The game, played through the example's scene with its commands, as a player plays them.
 /// </summary>
 public class GameTests
 {
